@@ -75,7 +75,7 @@ namespace Lanrono.DemoTest1.Scenes
       float macroTime = ((float)elapsed.TotalSeconds) * crazyness - 0.2f;
       var bigTime = macroTime;
 
-      Library.Set(LibValue.HSVHue, (Math.Pow(macroTime * 0.3f, 1.35f) + 0.35f));
+      Library.Set(LibValue.HSVHue, (Math.Pow(Math.Max(macroTime, 0) * 0.3f, 1.35f) + 0.35f));
 
       lightA.Position = new Vector3(0, 0, (float)Math.Sin(macroTime) * 30);
 

@@ -188,6 +188,9 @@ namespace Lanrono.DemoTest1.Tests
         {
             Scene5 scene = new Scene5();
             Assert.All(Show(scene, 0.5).Cast<Color>(), c => Assert.Equal(black, c));
+            // In the first 0.2 s the scene's time is still negative; the hue shift must stay a number.
+            scene.UpdateScene(TimeSpan.FromSeconds(0.1));
+            Assert.Equal(0.35, Library.Get(LibValue.HSVHue), 5);
             Color[,] frame = Frame(scene, 8);
             Assert.Equal("code:", ((SnazzyTextShader)scene.Shader).Text);
             Assert.True(frame.Cast<Color>().Where(c => c.GetSaturation() == 1 && c.GetBrightness() == 0.5).Distinct().Count() >= 3);
