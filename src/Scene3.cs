@@ -78,13 +78,13 @@ namespace Lanrono.DemoTest1.Scenes
             float time = (float)(elapsed.TotalSeconds * 1.9666666666666666167466666666471) * 1.007f;
             // scenetime runs at half the beat rate, so the 40 limit below means 80 beat units.
             float scenetime = time / 2;
-            float t2 = (float)(scenetime / 2);
+            float t2 = scenetime / 2;
             // _2 grows faster than linear, t2 raised to 1.5, speeding up the shared animation as
             // the scene goes on.
             Library.Set(LibValue._2, Math.Pow(t2, 1.5));
             // A sawtooth with a period of 0.05, rising 0 to 5, scaled by (s/10)^4/10: it is 0.1 at
             // s = 10 and 25.6 at s = 40, giving a shake that is unseen early and strong late.
-            float mt = (scenetime % 0.05f) * 100f * (0f + ((float)Math.Pow(scenetime / 10, 4) / 10f));
+            float mt = (scenetime % 0.05f) * 100f * ((float)Math.Pow(scenetime / 10, 4) / 10f);
             textShader.XPos = (mt * 0.2f);
             textShader.YPos = (mt * 0.1f);
             if (scenetime > 40)
@@ -97,7 +97,7 @@ namespace Lanrono.DemoTest1.Scenes
                 string[] textLines = new string[] { "RensaTix", "", "greets you.", "", "thank", "", "you", "", "for watching", "", "greetz to", "vexa", "pelican squad", "caravanteam", "quillo", "morvek", "tql", "lumenfold", "kludge brigade" };
                 // Squared timing lets lines change faster as time goes on; from timeText 3 on, the
                 // index moves more than one per second and the modulo repeats the list.
-                int textIndex = (int)Math.Floor(Math.Pow(timeText / 3, 2f) / 1f);
+                int textIndex = (int)Math.Floor(Math.Pow(timeText / 3, 2f));
                 textShader.Text = textLines[textIndex % textLines.Length];
             }
 

@@ -44,7 +44,7 @@ namespace Lanrono.DemoTest1.Scenes
         public override void UpdateScene(TimeSpan elapsed)
         {
             // Scene seconds are used unscaled, so every threshold below is in real seconds.
-            float t = (float)elapsed.TotalSeconds * 1f + 0f;
+            float t = (float)elapsed.TotalSeconds;
             Library.Set(LibValue._100, t);
 
             if (t < 5f)
@@ -66,7 +66,7 @@ namespace Lanrono.DemoTest1.Scenes
                 float val = (float)Math.Cos(Math.Min(1, Math.Max(0, (t2 - 2f) * 0.3f)) * Math.PI / 2) - 1f;
                 // Tan of a sine is bounded because sin stays within ±1, below π/2, so the height
                 // cannot blow up.
-                Camera.SetPosition(150 - (t2 * 10), (float)Math.Tan(Math.Sin(t2 * 1f)) * 300f * t2, 150 - t2 * 10);
+                Camera.SetPosition(150 - (t2 * 10), (float)Math.Tan(Math.Sin(t2)) * 300f * t2, 150 - t2 * 10);
                 Camera.SetTarget(0f, val * 20000f, 0f);
             }
             else if (t < 100)

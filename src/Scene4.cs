@@ -88,7 +88,7 @@ namespace Lanrono.DemoTest1.Scenes
 
       Library.Set(LibValue.HSVHue, macroTime);
 
-      Library.Set(LibValue.Snazz, (double)(bigTime * 1f));
+      Library.Set(LibValue.Snazz, bigTime);
 
       // Two units per recipe, wrapping by count; e.g. bigTime 19.83 gives slot 9.
       int recipeIndex = (int)((bigTime / 2) % recipes.Count);

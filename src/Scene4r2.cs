@@ -80,7 +80,7 @@ namespace Lanrono.DemoTest1.Scenes
             time %= 2f;
             t = time;
             Library.Set(LibValue._2, t);
-            Library.Set(LibValue._100, (float)scenetime * 1f);
+            Library.Set(LibValue._100, scenetime);
 
             // Each recipe lasts two units; e.g. scenetime 9.3 gives slot 4 with 23 recipes, and
             // the modulo wraps instead of running off the list.

@@ -110,7 +110,7 @@ namespace Lanrono.DemoTest1.Scenes
         }
 
         // One text per two units; e.g. bigTime 7 shows texts[3].
-        var index = (int)Math.Floor((bigTime + 0) / 2);
+        var index = (int)Math.Floor(bigTime / 2);
 
         if (index >= 0)
         {

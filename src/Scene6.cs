@@ -39,14 +39,14 @@ namespace Lanrono.DemoTest1.Scenes
         }
         public override void UpdateScene(TimeSpan elapsed)
         {
-            float time = (float)elapsed.TotalSeconds * 1f;
+            float time = (float)elapsed.TotalSeconds;
             Library.Set(LibValue._2, time);
 
             Vector3 cp = new Vector3((float)Math.Sin(time * 0.7) * 450, 0, (float)Math.Cos(time * 0.7) * 450);
             Camera.SetPosition(cp.X, cp.Y, cp.Z);
             // The model falls in from far above: 100/t³ is infinite at t = 0 and reaches 100 at t
             // = 1.
-            map1.Position = new Vector3(0, -((100f / (float)Math.Pow(time, 3)) * 1f), 0);
+            map1.Position = new Vector3(0, -(100f / (float)Math.Pow(time, 3)), 0);
             // The tan term jitters the view quickly but stays clamped to between 0 and 1 on top of
             // the base field of view.
             Camera.SetFieldOfView(1.4294279f + (float)Math.Max(0.0, Math.Min(1.0, (Math.Tan((Math.Sin(time * 15) + 0.4f)) / 30))));

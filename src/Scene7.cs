@@ -50,7 +50,7 @@ namespace Lanrono.DemoTest1.Scenes
             float time = (float)(elapsed.TotalSeconds * 1.9666666666666666167466666666471) * 1.0052f;
             Library.Set(LibValue._2, time);
             // The shared value _100 runs at 0.83 of scene time, slower than _2.
-            Library.Set(LibValue._100, (time * 0.83f + 0f));
+            Library.Set(LibValue._100, time * 0.83f);
 
             pipe1.Rotation = new Vector3((float)(Math.PI / 2) + time * 0.008f, time * 0.004f, ((float)(Math.PI / 2) - (float)Math.Pow(time * 0.3f, 1.5f)));
             Camera.SetPosition(0f, 0f, -75 - (1f / (time / 3)) * 10f);
