@@ -38,8 +38,7 @@ namespace Lanrono.DemoTest1.Scenes
         public override void UpdateScene(TimeSpan elapsed)
         {
             // Same beat scaling as the other scenes, with no start offset.
-            float time = (float)(elapsed.TotalSeconds * 1.9666666666666666167466666666471) * 1.007f;
-            float scenetime = time;
+            float scenetime = (float)(elapsed.TotalSeconds * 1.9666666666666666167466666666471) * 1.007f;
             Library.Set(LibValue._2, scenetime);
             Library.Set(LibValue._100, scenetime);
 

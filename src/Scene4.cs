@@ -32,7 +32,7 @@ namespace Lanrono.DemoTest1.Scenes
       this.Camera.SetFieldOfView(1.5655639f).SetScale(1f);
       Library.Set(LibValue.HSVHue, 0);
 
-      var chef = new Chef();
+      new Chef();
 
       // List order is playback order; each entry holds the screen for two units of bigTime.
       recipes.Add(Chef.Load("636309199511277352"));

@@ -69,8 +69,6 @@ namespace Lanrono.DemoTest1.Scenes
         }
         public override void UpdateScene(TimeSpan elapsed)
         {
-            float t;
-
             // The factor 1.9666... times 1.007 scales real seconds to the soundtrack's beat units;
             // the 0.25 offset starts the scene a quarter beat in.
             float time = (float)(elapsed.TotalSeconds * 1.9666666666666666167466666666471) * 1.007f + 0.25f;
@@ -78,8 +76,7 @@ namespace Lanrono.DemoTest1.Scenes
             // time cycles through 0 to 2, one colour slot per two units, while scenetime keeps
             // growing.
             time %= 2f;
-            t = time;
-            Library.Set(LibValue._2, t);
+            Library.Set(LibValue._2, time);
             Library.Set(LibValue._100, scenetime);
 
             // Each recipe lasts two units; e.g. scenetime 9.3 gives slot 4 with 23 recipes, and

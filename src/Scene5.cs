@@ -29,7 +29,7 @@ namespace Lanrono.DemoTest1.Scenes
       this.Camera.SetFieldOfView(1.5655639f).SetScale(1f);
       Library.Set(LibValue.HSVHue, 0);
 
-      var chef = new Chef();
+      new Chef();
 
       this.MuhRecipe = Chef.Load("636309115124469088");
 

@@ -34,10 +34,9 @@ namespace Lanrono.DemoTest1.Scenes
             Library.Set(LibValue._2, 0d);
             new Chef();
 
-            Recipe recipe5;
-            recipe5 = Chef.Load("636251797789801872");
+            Recipe pipeRecipe = Chef.Load("636251797789801872");
 
-            pipe1 = ObjectGenerator.DynamicCylinder(40, 17, recipe5);
+            pipe1 = ObjectGenerator.DynamicCylinder(40, 17, pipeRecipe);
             pipe1.Rotation = new Vector3((float)(Math.PI / 2), 0, (float)(Math.PI / 2));
             AddChild(pipe1);
 
